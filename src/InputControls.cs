@@ -11,7 +11,7 @@ public class InputControls : MonoBehaviour
     private Rigidbody target;
     private float currentSpeed;
     bool brakeLightStatus;
-    bool isGearFunctionality;
+    public bool isGearFunctionality;
     // Use this for initialization
     void Start()
     {
