@@ -8,6 +8,7 @@ using UnityEngine;
 public static class Example
 {
     public const float FrameTime = 0.02f;
+    static readonly string[] animatedNames = { "Levels", "BackButton", "StartButton", "Panel" };
 
     public static void Main(string[] args)
     {
@@ -49,7 +50,7 @@ public static class Example
     // The level-select scene: the four animated objects, and a LevelManager with 25 level buttons of 8 children each.
     public static LevelManager BuildLevelsScene()
     {
-        foreach (string name in new[] { "Levels", "BackButton", "StartButton", "Panel" })
+        foreach (string name in animatedNames)
         {
             GameObject animated = new GameObject(name);
             animated.transform.position = new Vector3(3, -3, 1);
@@ -86,10 +87,11 @@ public static class Example
             button.transform.SetParent(hud.transform);
             button.AddComponent<InputControls>().isGearFunctionality = gear && name == "Brake";
         }
-        Find("GearButton").AddComponent<UIButton>().normalSprite = "gearF";
+        GameObject gearButton = Find("GearButton");
+        gearButton.AddComponent<UIButton>().normalSprite = "gearF";
         GameObject icon = new GameObject("GearIcon");
         icon.AddComponent<UISprite>().spriteName = "gearF";
-        icon.transform.SetParent(Find("GearButton").transform);
+        icon.transform.SetParent(gearButton.transform);
     }
 
     // Calls the method on every object of the scene, walking a copy so that what is added on the way joins later.
@@ -140,7 +142,7 @@ public static class Example
             int stars = Enumerable.Range(4, 3).Count(c => t.GetChild(c).gameObject.activeSelf);
             Console.WriteLine(button.name + ": " + (t.GetChild(0).gameObject.activeSelf ? "locked" : "open, " + stars + " stars, child 7 " + (t.GetChild(7).gameObject.activeSelf ? "on" : "off")));
         }
-        foreach (string name in new[] { "Levels", "BackButton", "StartButton", "Panel" })
+        foreach (string name in animatedNames)
         {
             Console.WriteLine(name + " at " + Show(Find(name).transform.position));
         }

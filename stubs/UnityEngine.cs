@@ -77,9 +77,9 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() where T : Component
         {
             T found = GetComponent<T>();
-            foreach (Transform child in transform.children)
+            for (int i = 0; found == null && i < transform.children.Count; i++)
             {
-                found = found ?? child.gameObject.GetComponentInChildren<T>();
+                found = transform.children[i].gameObject.GetComponentInChildren<T>();
             }
             return found;
         }
