@@ -46,11 +46,6 @@ namespace UnityEngine
             sceneObjects.Add(this);
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public void SetActive(bool value)
         {
             activeSelf = value;
