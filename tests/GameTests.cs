@@ -46,7 +46,7 @@ public class GameTests
         return button.transform.GetChild(child).gameObject.activeSelf;
     }
 
-    // Jobs of the game scene.
+    // The game scene.
 
     [Fact]
     public void StartLevelPlacesLevelAndTruckAndResetsInputs()
@@ -166,7 +166,7 @@ public class GameTests
         Assert.Equal(0.5f, Constants.accelInput);
     }
 
-    // Jobs of the level-select scene.
+    // The level-select scene.
 
     [Fact]
     public void EnvironmentSceneFollowsTheLevel()
@@ -208,7 +208,7 @@ public class GameTests
         Assert.Equal(0.07f, Example.Find("Panel").transform.position.y, 4);
     }
 
-    // The rules and branches that the jobs rest on.
+    // The rules and branches under them.
 
     [Fact]
     public void LevelZeroHasNoTruck()
